@@ -1,0 +1,43 @@
+using UnityEngine;
+using Xunit;
+
+public class StartTests {
+	[Fact]
+	public void Splash_cycles_the_logo_then_opens_the_menu() {
+		using (Player p = new Player()) {
+			p.Wait(0.1f);
+			Assert.Equal(0.6f, Camera.main.aspect);
+			string first = p.SpriteOf("Open/OBJ_Logo");
+			p.Wait(0.3f);
+			Assert.NotEqual(first, p.SpriteOf("Open/OBJ_Logo"));
+			Assert.DoesNotContain("Menu/BTN_Play: sprite BTN_Play", p.Show());
+
+			p.Wait(3f);
+			Assert.False(p.Active("Open"));
+			Assert.Contains("Menu/BTN_Play: sprite BTN_Play", p.Show());
+			Assert.Contains("Menu/BTN_Knowledge: sprite BTN_Knowledge", p.Show());
+		}
+	}
+
+	[Fact]
+	public void First_launch_gives_20_diamonds_once() {
+		using (Player p = new Player()) {
+			p.Wait(4f);
+			Assert.Equal(20, p.Diamonds);
+			Assert.Contains("Message/TXT_Message: \"Welcome!\\nWe give you the first\\n20 Diamond for Free. Enjoy!\"", p.Show());
+			// The menu waits for Ok.
+			p.Tap("Menu/BTN_Info");
+			Assert.False(p.Active("Info"));
+
+			p.Tap("Message/BTN_Ok");
+			Assert.False(p.Active("Message"));
+			p.Tap("Menu/BTN_Info");
+			Assert.True(p.Active("Info"));
+
+			p.Start();
+			p.Wait(4f);
+			Assert.False(p.Active("Message"));
+			Assert.Equal(20, p.Diamonds);
+		}
+	}
+}
