@@ -171,14 +171,14 @@ public class LayerConfirmBehaviour : MonoBehaviour {
 
 	private void SayClose ()
 	{
-		// Every id not handled by name below returns to the play screen; 5 is also listed
-		// separately, so it returns to play whatever screen asked for diamonds.
-		if (layerId != 5 && layerId != 6 && layerId != 9 && layerId != 10 && layerId != 11) {
+		// Every id not handled by name below returns to the play screen; 5 returns to the screen
+		// that asked for diamonds, as the diamond screen's Close does.
+		if (layerId != 5 && layerId != 6 && layerId != 8 && layerId != 9 && layerId != 10 && layerId != 11) {
 			layerPlayBehaviour.currentLayer = 2;
 			layerPlayBehaviour.ShowObject ();
 		}
 
-		if (layerId == 5) {
+		if (layerId == 5 && layerDiamondBackId != 2) {
 			layerPlayBehaviour.currentLayer = 2;
 			layerPlayBehaviour.ShowObject ();
 		}
@@ -192,14 +192,14 @@ public class LayerConfirmBehaviour : MonoBehaviour {
 			layerKnowledgeBehaviour.ShowTexts ();
 		}
 
-		if (layerId == 9) {
+		if (layerId == 9 || (layerId == 5 && layerDiamondBackId == 2)) {
 			layerSelectBehaviour.currentLayer = 2;
 			layerSelectBehaviour.ShowObject ();
 		}
 
 		// Id 11 has no text in RefreshLayer, so its message must already be on TXT_Confirm when
 		// the dialog opens with layerId 11.
-		if (layerId == 10 || layerId == 11) {
+		if (layerId == 8 || layerId == 10 || layerId == 11) {
 			layerMenuBehaviour.currentLayer = 2;
 		}
 

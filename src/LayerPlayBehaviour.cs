@@ -197,13 +197,15 @@ public class LayerPlayBehaviour : MonoBehaviour
         {
             if (progress > 0)
             {
+                progress -= 1;
                 UpdateProgress();
             }
         }
-        if (Input.GetKeyUp(KeyCode.Z))
+        if (Input.GetKeyUp(KeyCode.RightArrow))
         {
             if (progress < 2)
             {
+                progress += 1;
                 UpdateProgress();
             }
         }
