@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -38,6 +40,27 @@ public class StartTests {
 			p.Wait(4f);
 			Assert.False(p.Active("Message"));
 			Assert.Equal(20, p.Diamonds);
+		}
+	}
+
+	[Fact]
+	public void The_host_plays_typed_commands() {
+		using (Player p = new Player()) {
+			TextReader input = Console.In;
+			Console.SetIn(new StringReader("wait 4\nshow\ntap Menu/BTN_Nothing\ntap Message/BTN_Ok\nshow\n"));
+			try {
+				Program.Main(new[] { p.Folder });
+			} finally {
+				Console.SetIn(input);
+			}
+			string[] shown = p.Printed().Split(Environment.NewLine);
+			int ok = Array.IndexOf(shown, "error: no object Menu/BTN_Nothing");
+			Assert.True(ok > 0);
+			Assert.Contains("Menu/BTN_Play: sprite BTN_Play", shown[..ok]);
+			Assert.Contains("Message/BTN_Ok: sprite BTN_Ok", shown[..ok]);
+			Assert.Contains("Menu/BTN_Play: sprite BTN_Play", shown[ok..]);
+			Assert.DoesNotContain("Message/BTN_Ok: sprite BTN_Ok", shown[ok..]);
+			Assert.Contains("First", File.ReadAllText(Path.Combine(p.Folder, "prefs.txt")));
 		}
 	}
 }
