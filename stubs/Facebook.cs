@@ -24,11 +24,10 @@ namespace Facebook.Unity {
 	}
 
 	public static class FB {
-		public static bool IsInitialized { get; private set; }
 		public static bool IsLoggedIn { get; private set; }
 
-		internal static void Reset() { IsInitialized = IsLoggedIn = false; }
-		public static void Init() { IsInitialized = true; }
+		internal static void Reset() { IsLoggedIn = false; }
+		public static void Init() {}
 		public static void LogInWithReadPermissions(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback) {
 			IsLoggedIn = true;
 			Console.WriteLine("facebook: logged in");

@@ -263,13 +263,9 @@ public class MenuTests {
 
 			p.Datas.setSound(1);
 			p.Get<GameController>("GameControl").DefineSound();
-			for (int i = 0; i < 20; i++) {
-				if (p.BoxAt(i).isReady) p.Tap(Player.Box(i));
-			}
+			p.ClearBoxes();
 			p.SpellWrong();
-			for (int i = 0; i < 20; i++) {
-				if (p.BoxAt(i).isReady) p.Tap(Player.Box(i));
-			}
+			p.ClearBoxes();
 			p.Spell(p.Answer);
 			Assert.Equal(1, p.Datas.getQuestionStatus(p.Get<LayerPlayBehaviour>("Play").previousQues));
 			Assert.DoesNotContain("sound:", p.Printed());

@@ -57,11 +57,9 @@ public class PlayTests {
 
 			int tile = p.BoxAt(0).buttonId;
 			p.Tap(Player.Box(0));
-			Assert.Equal("_" + p.Boxes().Substring(1), p.Boxes());
+			Assert.StartsWith("_", p.Boxes());
 			Assert.True(p.TileAt(tile).isReady);
-			for (int i = 1; i < 20; i++) {
-				if (p.BoxAt(i).isReady) p.Tap(Player.Box(i));
-			}
+			p.ClearBoxes();
 			p.Spell(answer);
 			Assert.Contains("sound: AUD_Win", p.Printed());
 		}

@@ -101,6 +101,12 @@ public class Player : IDisposable {
 	public void SpellWrong() {
 		foreach (char c in Answer.Substring(AnswerLength())) Tap(Tile(FreeTile(l => l != c.ToString())));
 	}
+	// Taps every filled box, which gives its tile back.
+	public void ClearBoxes() {
+		for (int i = 0; i < 20; i++) {
+			if (BoxAt(i).isReady) Tap(Box(i));
+		}
+	}
 	public int FreeTile(Func<string, bool> letter) {
 		for (int i = 0; i < 24; i++) {
 			if (TileAt(i).isReady && Active(Tile(i)) && letter(TileAt(i).str_value)) return i;
