@@ -141,10 +141,10 @@ public class GameDatas : MonoBehaviour {
 		POOL_Questions [94] = "asi;Cambodia; ; ;Kingdom of Cambodia;Phnom Penh;181,035;15,458,332;UTC+7";
 		POOL_Questions [95] = "asi;China; ; ;People's Republic\nof China;Beijing;9,596,961;1,376,049,000;UTC+8";
 		POOL_Questions [96] = "asi;India; ; ;Republic of India;New Delhi;3,287,590;1,276,267,000;UTC+05:30";
-		POOL_Questions [97] = "asi;Indonesia; ; ;Republic of Indonesia;Jakarta;land1,904,569;255,461,700;UTC+7 - +9";
+		POOL_Questions [97] = "asi;Indonesia; ; ;Republic of Indonesia;Jakarta;1,904,569;255,461,700;UTC+7 - +9";
 		POOL_Questions [98] = "asi;Iran; ; ;Islamic Republic of Iran;Tehran;1,648,195;78,192,200;UTC+3:30";
 		POOL_Questions [99] = "asi;Iraq; ; ;Republic of Iraq;Baghdad;437,072;37,056,169;UTC+3";
-		POOL_Questions [100] = "asi;Israel; ; ;State of Israel;Jerusalem (disputed);20,770;8,238,300   UTC+2";
+		POOL_Questions [100] = "asi;Israel; ; ;State of Israel;Jerusalem (disputed);20,770;8,238,300;UTC+2";
 		POOL_Questions [101] = "asi;Japan; ; ;State of Japan;Tokyo;377,944;126,880,000;UTC+9";
 		POOL_Questions [102] = "asi;Jordan; ; ;Hashemite Kingdom\nof Jordan;Amman;89,342;8,000,000;UTC+2";
 		POOL_Questions [103] = "asi;Kazakh;stan; ;Republic of Kazakhstan;Astana;2,724,900;17,563,300;UTC+5 to UTC+6";
@@ -171,7 +171,7 @@ public class GameDatas : MonoBehaviour {
 		POOL_Questions [124] = "asi;Thailand; ; ;Kingdom of Thailand;Bangkok;513,120;67,091,120;UTC+7";
 		POOL_Questions [125] = "asi;Timor;Leste; ;Democratic Republic\nof Timor-Leste;Dili;15,410;1,201,542;UTC+9";
 		POOL_Questions [126] = "asi;Turkme;nistan; ;Republic of\nTurkmenistan;Ashgabat;491,210;5,171,943;UTC+5";
-		POOL_Questions [127] = "asi;United;Arab;Emirates;United Arab Emirates;Abu Dhabi;83,600d;9,346,129;UTC+4";
+		POOL_Questions [127] = "asi;United;Arab;Emirates;United Arab Emirates;Abu Dhabi;83,600;9,346,129;UTC+4";
 		POOL_Questions [128] = "asi;Uzbe;kistan; ;Republic of\nUzbekistan;Tashkent;448,978;31,025,500;UTC+5";
 		POOL_Questions [129] = "asi;Vietnam; ; ;Socialist Republic\nof Vietnam;Hanoi;332,698;90,630,000;UTC+07:00";
 		POOL_Questions [130] = "asi;Yemen; ; ;Republic of Yemen;Sana'a;528,076;25,408,000;UTC+3";

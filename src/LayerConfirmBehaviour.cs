@@ -173,7 +173,7 @@ public class LayerConfirmBehaviour : MonoBehaviour {
 	{
 		// Every id not handled by name below returns to the play screen; 5 returns to the screen
 		// that asked for diamonds, as the diamond screen's Close does.
-		if (layerId != 5 && layerId != 6 && layerId != 8 && layerId != 9 && layerId != 10 && layerId != 11) {
+		if (layerId != 5 && layerId != 6 && layerId != 7 && layerId != 8 && layerId != 9 && layerId != 10 && layerId != 11) {
 			layerPlayBehaviour.currentLayer = 2;
 			layerPlayBehaviour.ShowObject ();
 		}

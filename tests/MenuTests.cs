@@ -12,6 +12,7 @@ public class MenuTests {
 			p.Datas.setQuestionStatus(1, 3);
 			p.Datas.setQuestionStatus(2, 5);
 			p.Datas.setQuestionStatus(3, 7);
+			p.Datas.setQuestionStatus(100, 1);
 			p.ToMenu();
 			p.Printed();
 			p.Tap("Menu/BTN_Knowledge");
@@ -60,8 +61,14 @@ public class MenuTests {
 			p.Tap("Play/BTN_Back");
 			Assert.Contains("ads: interstitial shown", p.Printed());
 
+			// Each detail comes from its own field.
+			p.Tap("Knowledge/BTN_Asi");
+			p.Tap(Cell(12));
+			Assert.Equal("20,770 8,238,300", p.Text("Play/OBJ_Content/TXT_Area") + " " + p.Text("Play/OBJ_Content/TXT_Population"));
+			p.Tap("Play/BTN_Back");
+
 			p.Tap("Knowledge/BTN_Share");
-			Assert.Contains("facebook: shared \"I know 4 of 189 countries!\"", p.Printed());
+			Assert.Contains("facebook: shared \"I know 5 of 189 countries!\"", p.Printed());
 			p.Tap("Knowledge/BTN_Back");
 			Assert.False(p.Active("Knowledge"));
 			Assert.Contains("Menu/BTN_Play: sprite BTN_Play", p.Show());
